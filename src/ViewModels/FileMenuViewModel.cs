@@ -435,7 +435,7 @@ namespace Sydalin.DAM.TopMenu.ViewModels
 			};
 		}
 
-		private void OnNavigationToModule(NavigationToViewEnum navigationToViewMode)
+		protected override void OnNavigationToModule(NavigationToViewEnum navigationToViewMode)
 		{
 			// The base handling runs first; this override only adds showing the purchase entry
 			// once purchase navigation happens, and never hides it again.

@@ -10,7 +10,6 @@ namespace Sydalin.DAM.TopMenu.ViewModels
     using Common.Infrastructure.Events.UIEvents;
     using Common.Infrastructure.Mediators;
     using Common.Infrastructure.Mediators.Abstract;
-    using Common.Infrastructure.Models;
     using Common.MVVM;
     using Common.Plugin;
     using Sydalin.DAM.Core.Containers;

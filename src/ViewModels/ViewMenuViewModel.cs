@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Common.Infrastructure.ApplicationEnvironment;
 using Common.Infrastructure.Events;
-using Common.Infrastructure.Helpers.Condition;
 using Common.Infrastructure.Interfaces;
 using Common.Infrastructure.Mediators;
 using Common.Infrastructure.Mediators.Abstract;
