@@ -1,6 +1,7 @@
 // Plain stand-ins for services that are not rebuilt here: telemetry (Common.Web.Helpers, sends nothing),
 // the licence server (Common.Web.Licensing, always refuses, so the product is always in trial), the
-// updater (Common.Update) and the batch processing module's navigation (Common.BatchProcessing).
+// updater (Common.Update), the batch processing module's navigation (Common.BatchProcessing) and the
+// document event that loads a new preset group (Common.Core).
 using System.Threading.Tasks;
 using System.Windows;
 using Common.Infrastructure.Enums;
@@ -30,7 +31,10 @@ namespace Common.Update
 {
     public static class UpdateDialog
     {
-        public static void Show(bool isAutomaticCheck)
+        /// <summary>
+        /// What the flag selects belongs to the updater; this stand-in shows the same message either way.
+        /// </summary>
+        public static void Show(bool flag)
         {
             MessageBox.Show("There is no update service in this build.");
         }
