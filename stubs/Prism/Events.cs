@@ -51,7 +51,6 @@ namespace Prism.Events
 
         protected void AddSubscription(Delegate action, ThreadOption threadOption)
         {
-            if (action == null) throw new ArgumentNullException(nameof(action));
             lock (_subscriptions)
             {
                 _subscriptions.Add((action, threadOption));
