@@ -40,8 +40,8 @@ namespace Sydalin.DAM.TopMenu.ViewModels
 		#region Commands
 
 		/// <summary>
-		/// Each access wraps the mediator command again, so raising CanExecuteChanged here acts on
-		/// the object the wrapper returns, not on a field kept by this class.
+		/// Each access hands back the mediator command's one wrapper, so raising CanExecuteChanged
+		/// here reaches the instance the view bound, without a field kept by this class.
 		/// </summary>
 		public DelegateCommand UndoCommand => _damHistoryCommands.Undo.ToDelegateCommand();
 		public DelegateCommand RedoCommand => _damHistoryCommands.Redo.ToDelegateCommand();
