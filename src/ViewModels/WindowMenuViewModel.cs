@@ -72,8 +72,8 @@ namespace Sydalin.DAM.TopMenu.ViewModels
         {
             // If the container, manager, selection or path is null, the previous name is kept and
             // stays visible.
-            var model = _container?.GalleryManager?.CurrentSelectedModel?.GetPath();
-            if (model != null)
+            var path = _container?.GalleryManager?.CurrentSelectedModel?.GetPath();
+            if (path != null)
             {
                 // In plugin mode the name comes from PluginManager rather than from the path.
                 if (IsPluginMode)
@@ -82,7 +82,7 @@ namespace Sydalin.DAM.TopMenu.ViewModels
                 }
                 else
                 {
-                    SelectedImageName = model.FileName;
+                    SelectedImageName = path.FileName;
                 }
             }
 
