@@ -38,7 +38,7 @@ namespace Sydalin.DAM.TopMenu.Factories
         {
             // IsChecked is fixed when the list is built, so the tick does not follow later changes
             // unless the list is built again with the new selection.
-            MenuItem menuItem = new MenuItem
+            return new MenuItem
                                     {
                                         Header = TranslatorExtension.Translate(rawJpgPairDisplayOption.GetDescription()), 
                                         InputGestureText = inputGestureText,
@@ -46,8 +46,6 @@ namespace Sydalin.DAM.TopMenu.Factories
                                         Command = command,
                                         CommandParameter = rawJpgPairDisplayOption
                                     };
-
-            return menuItem;
         }
     }
 }

@@ -86,12 +86,9 @@ namespace Sydalin.DAM.TopMenu.ViewModels
 		private ObservableCollection<FrameworkElement> GetPlugins()
 		{
 			var items = new ObservableCollection<FrameworkElement>();
-			List<FrameworkElement> primaryPlugins = GetPrimaryPlugins();
-			items.AddRange(primaryPlugins);
-			List<FrameworkElement> recentPlugins = GetRecentPlugins();
-			items.AddRange(recentPlugins);
-			FrameworkElement otherPLugins = GetOtherPlugins();
-			items.Add(otherPLugins);
+			items.AddRange(GetPrimaryPlugins());
+			items.AddRange(GetRecentPlugins());
+			items.Add(GetOtherPlugins());
 			return items;
 		}
 
@@ -213,14 +210,12 @@ namespace Sydalin.DAM.TopMenu.ViewModels
 
 		private MenuItem GetPsPluginMenuItem(string pluginTitle)
 		{
-			var menuItem = new MenuItem
+			return new MenuItem
 			{
 				Header = pluginTitle,
 				Command = UsePsPluginCommand,
 				CommandParameter = pluginTitle
 			};
-
-			return menuItem;
 		}
 
 		private void SetExtraPluginsEnabled(bool isEnabled)

@@ -267,8 +267,7 @@ namespace Sydalin.DAM.TopMenu.ViewModels
 
 		private IEnumerable<CatalogHistoryDataModel> GetCatalogsHistory()
 		{
-			var catalogsHistory = _damSettings.CatalogsHistory;
-			return GetCatalogsHistory(catalogsHistory);
+			return GetCatalogsHistory(_damSettings.CatalogsHistory);
 		}
 		private void InitLanguages()
 		{
@@ -322,12 +321,7 @@ namespace Sydalin.DAM.TopMenu.ViewModels
 		/// </summary>
 		private void SelectLanguageCommandExecute(CultureInfo culture)
 		{
-			CultureInfo oldCulture;
-			if (culture is not null)
-			{
-				oldCulture = culture;
-			}
-			else
+			if (culture is null)
 			{
 				return;
 			}
@@ -336,9 +330,9 @@ namespace Sydalin.DAM.TopMenu.ViewModels
 			{
 				// Matches by CultureInfo equality against each item's parameter, so exactly the
 				// chosen entry ends up checked.
-				languageMenuItem.IsChecked = Equals(languageMenuItem.CommandParameter, oldCulture);
+				languageMenuItem.IsChecked = Equals(languageMenuItem.CommandParameter, culture);
 			}
-			Translator.Instance.SaveCulture(oldCulture);
+			Translator.Instance.SaveCulture(culture);
 			MessageBox.Show(Translate("The language will be changed after you restart the application"));
 		}
 
@@ -383,9 +377,7 @@ namespace Sydalin.DAM.TopMenu.ViewModels
 			IsShareMenuItemEnabled = !IsTrash && FileMenuEnable;
 			OpenImagesCommand.RaiseCanExecuteChanged();
 			AddFolderCommand.RaiseCanExecuteChanged();
-			// ImportImagesCommand never returns null after the getter runs, so the null check here
-			// changes nothing.
-			ImportImagesCommand?.RaiseCanExecuteChanged();
+			ImportImagesCommand.RaiseCanExecuteChanged();
 			ClearMenuCommand.RaiseCanExecuteChanged();
 			ShowCatalogInExplorerCommand.RaiseCanExecuteChanged();
 			PluginCommand.RaiseCanExecuteChanged();
